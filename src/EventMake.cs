@@ -104,5 +104,9 @@ public class EventMake : MonoBehaviour
         Event.S.SetThePostion(A, 0, 0, 0, 0);
         Tong.S.Chuanru(Tongzhi,num);
     }
+    public void CreatTongzhi(string Tongzhi)
+    {
+        CreatTongzhi(new string[] { Tongzhi }, -1);
+    }
 
 }

@@ -23,6 +23,7 @@ public class FansComment : MonoBehaviour
     public GameObject[]  Ttexts;
     void Awake()
     {
+        s = this;
         TextAsset json = Resources.Load<TextAsset>("Think");
         A = JsonMapper.ToObject<FAC>(json.text);
         Times[0] = 0;

@@ -181,4 +181,5 @@ public class JiajuList
     public List<Jia> Bookcase;
     public List<Jia> TV;
     public List<Jia> Air;
+    public List<Jia> House;
 }

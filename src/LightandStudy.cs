@@ -88,6 +88,8 @@ public class LightandStudy : MonoBehaviour
             gj.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 70);
             gj.GetComponent<Toggle>().group = GameObject.Find("jm").GetComponent<ToggleGroup>();
             gj.transform.Find("Label").GetComponent<Text>().text = las.Jobs[i].Name;
+            string job = las.Jobs[i].Name;
+            gj.GetComponent<Toggle>().onValueChanged.AddListener((bool on) => { if (on) MakeToggle(job); });
         }
     }
 
@@ -100,6 +102,8 @@ public class LightandStudy : MonoBehaviour
         for (int i = 0; i < las.Study.Count; i++)
         {
             S[i].transform.Find("Label").GetComponent<Text>().text = las.Study[i].Name;
+            string study = las.Study[i].Name;
+            S[i].GetComponent<Toggle>().onValueChanged.AddListener((bool on) => { if (on) MakeToggle(study); });
         }
     }
 

@@ -82,6 +82,7 @@ public class Role : MonoBehaviour
         FansShow.text = Fans.ToString();
         Tim = Main.S.TimeShow;
         Tim2 = Tim;
+        FindPower();
     }
     /// <summary>
     /// Order matters: the flows from the current mode are read after EnegyChange, so a mode change
@@ -251,6 +252,11 @@ public class Role : MonoBehaviour
         ADscreen.S.StartAD();
         // New games start at hour 8.
         Main.S.time = 8;
+    }
+
+    public void ChoseSex(int sex)
+    {
+        Sex = sex;
     }
 
     public void FindPower()

@@ -119,10 +119,8 @@ public class StartNew:MonoBehaviour
         HouseManage.S.BookCase = (int)houser["BookcaseLevel"];
         HouseManage.S.AirControl = (int)houser["AircontrolLevel"];
         HouseManage.S.TVlevel = (int)houser["TVLevel"];
-        // The keys are crossed: "JiajuJindu" fills HouseJindu and "HouseJindu" fills JiajuJindu,
-        // so saving must write them the same way.
-        LevelUp.S.HouseJindu = (int)houser["JiajuJindu"];
-        LevelUp.S.JiajuJindu = (int)houser["HouseJindu"];
+        LevelUp.S.HouseJindu = (int)houser["HouseJindu"];
+        LevelUp.S.JiajuJindu = (int)houser["JiajuJindu"];
         // 信件接受情况.
         foreach(var d in houser["LetterList"])
         {
@@ -245,6 +243,8 @@ public class StartNew:MonoBehaviour
 
         // The hour is reset to 8 after loading, since the hour itself is not saved.
         Main.S.time = 8;
+        HouseManage.S.CreatHouse();
+        Destroy(GameObject.Find("MainMenu").gameObject);
         
     }
 }

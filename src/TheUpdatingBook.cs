@@ -6,10 +6,10 @@ public class TheUpdatingBook : MonoBehaviour
 {
     private void Awake()
     {
-        Zishu.Add("",5000);
-        Zishu.Add("",10000);
-        Zishu.Add("",15000);
-        Zishu.Add("",20000);
+        Zishu.Add("星河文学",5000);
+        Zishu.Add("青竹小说",10000);
+        Zishu.Add("墨香书城",15000);
+        Zishu.Add("云端阅读",20000);
         S = this;
         Uploading = false;
         UpWriting = false;
@@ -417,6 +417,7 @@ public class TheUpdatingBook : MonoBehaviour
             Destroy(Go);
             UpdatingBook = null;
             Uploading = false;
+            CreatBook.IsWriting = false;
             return;
         }
         if (Role.Enegy == 0)
