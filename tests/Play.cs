@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test builds scene 0 through the player, with a fresh save folder and a fixed Random.</summary>
+public abstract class Play : IDisposable
+{
+    protected readonly string Saves = Path.Combine(Path.GetTempPath(), "author-test-" + Guid.NewGuid().ToString("N"));
+
+    protected Play()
+    {
+        UnityEngine.Random.InitState(7);
+        Player.Start(Saves);
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        Directory.Delete(Saves, true);
+    }
+
+    protected static void Run(params string[] lines)
+    {
+        foreach (var l in lines) Player.Run(l);
+    }
+
+    protected static string Show() => Player.Show();
+
+    protected static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+    protected static bool Has(string name) => GameObject.Find(name);
+
+    /// <summary>Pages through every open notice, returning what they said.</summary>
+    protected static string Notices()
+    {
+        string said = "";
+        while (Has("TongNext"))
+        {
+            said += TextOf("TongText") + "\n";
+            Run("click TongNext");
+        }
+        return said;
+    }
+
+    protected static void NewAuthor()
+    {
+        Run("click StartBtn", "type Pname 小明", "click Male", "click RoleOK");
+        Notices();
+    }
+}
