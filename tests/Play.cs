@@ -30,6 +30,19 @@ public abstract class Play : IDisposable
 
     protected static string Show() => Player.Show();
 
+    /// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
+    protected static void Until(System.Func<bool> done, float seconds = 60)
+    {
+        for (float t = 0; t < seconds && !done(); t += Player.Step) Engine.Frame(Player.Step);
+        Assert.True(done(), "did not happen in " + seconds + " s");
+    }
+
+    protected static void SetHour(int hour)
+    {
+        Main.S.time = hour;
+        Main.S.time2 = hour;
+    }
+
     protected static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
     protected static bool Has(string name) => GameObject.Find(name);
