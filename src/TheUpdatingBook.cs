@@ -112,7 +112,6 @@ public class TheUpdatingBook : MonoBehaviour
                     int dayS = (int)(UpdatingBook.San[2] * UpdatingBook.Xiaoshou[1]);
                     UpdatingBook.Shourus[4] += dayS;
                     Main.Money += dayS;
-                    UpdatingBook.Shourus[4] += dayS;
                     if (UpdatingBook.Xiaoshou[1] < 0)
                     {
                         UpdatingBook.Xiaoshou[1] = -1;

@@ -3,27 +3,6 @@ using Xunit;
 
 public class BookTests : Play
 {
-    static void OpenMenu()
-    {
-        if (!Menumanerge.Open_Menu) Run("click MenuControl");
-        Notices();
-    }
-
-    /// <summary>A draft of 言情/都市, confirmed through the creation window.</summary>
-    static void Draft()
-    {
-        OpenMenu();
-        Run("click CreatBtn", "toggle Type_言情", "toggle Theme_都市", "click CreatOK", "click CloseAdd");
-        Notices();
-    }
-
-    static void Publish(string name = "我的书")
-    {
-        Draft();
-        TheCreating.S.PPS = 30;
-        Run("wait 0.1", "click Upload", "type BookNameIn " + name, "click UploadOK", "click CloseAdd");
-    }
-
     [Fact]
     public void DraftWritesToFullThenOffersUpload()
     {

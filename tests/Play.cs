@@ -34,7 +34,20 @@ public abstract class Play : IDisposable
     protected static void Until(System.Func<bool> done, float seconds = 60)
     {
         for (float t = 0; t < seconds && !done(); t += Player.Step) Engine.Frame(Player.Step);
-        Assert.True(done(), "did not happen in " + seconds + " s");
+        Assert.True(done(), "did not happen in " + seconds + " s:\n" + Show());
+    }
+
+    /// <summary>Runs frames, paging every notice, until one says the text; returns all they said.</summary>
+    protected static string UntilNotice(string text, float seconds = 60)
+    {
+        string said = "";
+        for (float t = 0; t < seconds && !said.Contains(text); t += Player.Step)
+        {
+            said += Notices();
+            Engine.Frame(Player.Step);
+        }
+        Assert.Contains(text, said);
+        return said;
     }
 
     protected static void SetHour(int hour)
@@ -63,5 +76,26 @@ public abstract class Play : IDisposable
     {
         Run("click StartBtn", "type Pname 小明", "click Male", "click RoleOK");
         Notices();
+    }
+
+    protected static void OpenMenu()
+    {
+        if (!Menumanerge.Open_Menu) Run("click MenuControl");
+        Notices();
+    }
+
+    /// <summary>A draft of 言情/都市, confirmed through the creation window.</summary>
+    protected static void Draft()
+    {
+        OpenMenu();
+        Run("click CreatBtn", "toggle Type_言情", "toggle Theme_都市", "click CreatOK", "click CloseAdd");
+        Notices();
+    }
+
+    protected static void Publish(string name = "我的书")
+    {
+        Draft();
+        TheCreating.S.PPS = 30;
+        Run("wait 0.1", "click Upload", "type BookNameIn " + name, "click UploadOK", "click CloseAdd");
     }
 }
