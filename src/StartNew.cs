@@ -243,6 +243,7 @@ public class StartNew:MonoBehaviour
 
         // The hour is reset to 8 after loading, since the hour itself is not saved.
         Main.S.time = 8;
+        Main.S.UpdateDay();
         HouseManage.S.CreatHouse();
         Destroy(GameObject.Find("MainMenu").gameObject);
         

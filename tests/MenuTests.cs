@@ -43,6 +43,7 @@ public class MenuTests : Play
         Run("click MenuControl");
         Assert.Contains("这是菜单。", Notices());
         Assert.True(Menumanerge.Open_Menu);
+        Assert.Equal("menu", GameObject.Find("Role").GetComponent<AudioSource>().clip.name);
         Assert.Equal(Fitness.S.Hots[0] + "\n" + Fitness.S.Hots[1], TextOf("Hottttext"));
         Run("wait 1");
         Assert.Equal(0f, Menumanerge.S.Menu.GetComponent<RectTransform>().offsetMin.x);
