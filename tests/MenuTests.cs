@@ -43,7 +43,6 @@ public class MenuTests : Play
         Run("click MenuControl");
         Assert.Contains("这是菜单。", Notices());
         Assert.True(Menumanerge.Open_Menu);
-        Assert.Equal("menu", GameObject.Find("Role").GetComponent<AudioSource>().clip.name);
         Assert.Equal(Fitness.S.Hots[0] + "\n" + Fitness.S.Hots[1], TextOf("Hottttext"));
         Run("wait 1");
         Assert.Equal(0f, Menumanerge.S.Menu.GetComponent<RectTransform>().offsetMin.x);
@@ -53,6 +52,7 @@ public class MenuTests : Play
         Assert.True(Main.TimeFlow);
         Run("click MenuControl");
         Assert.Equal("", Notices());
+        Assert.Equal("menu", GameObject.Find("Role").GetComponent<AudioSource>().clip.name);
     }
 
     [Fact]
