@@ -97,6 +97,18 @@ public class SaveTests : Play
     }
 
     [Fact]
+    public void NewAuthorOverASaveWipesIt()
+    {
+        NewAuthor();
+        MorningSave();
+        Player.Start(Saves);
+        Run("click StartBtn", "click NewRole", "type Pname 小红", "click Female", "click RoleOK");
+        Assert.Equal("小红", Role.Name);
+        Assert.False(Has("AskPre(Clone)"));
+        Assert.Empty(Directory.GetFiles(Saves));
+    }
+
+    [Fact]
     public void ProfileShowsTheAuthorAndTheRichList()
     {
         NewAuthor();
