@@ -30,7 +30,7 @@ public static class Player
             case "show":
                 return Show();
             case "wait":
-                Wait(float.Parse(parts[1]));
+                Act(() => Wait(float.Parse(name)));
                 return "";
             case "click":
                 Act(() => Find<Button>(name).onClick.Invoke());
