@@ -84,8 +84,6 @@ public static class Scene
         Txt("Jiangcount", pinjiang);
         foreach (var n in new[] { "Speed", "Envir", "Rolecri", "Story", "Pen", "LightText", "Fansnumber", "power" }) Txt(n, hud);
         var thinks = new[] { Txt("Think1", hud).gameObject, Txt("Think2", hud).gameObject, Txt("Think3", hud).gameObject };
-        var comments = new GameObject[5];
-        for (int i = 0; i < 5; i++) comments[i] = Txt("Comment" + (i + 1), hud).gameObject;
         var hotImage = Add<Image>("HotImage", hud).gameObject;
         var hot = Txt("Hottttext", hotImage);
 
@@ -170,9 +168,6 @@ public static class Scene
         {
             AudioClip.Create("menu", 1, 1, 44100, false), AudioClip.Create("click", 1, 1, 44100, false), AudioClip.Create("notice", 1, 1, 44100, false)
         };
-        var fans = gm.AddComponent<FansComment>();
-        fans.Tstring = new List<string> { "", "", "", "", "" };
-        fans.Ttexts = comments;
         var think = gm.AddComponent<ThinkandCom>();
         think.Speed = 10;
         think.Tstring = new List<string> { "", "", "" };
@@ -252,6 +247,11 @@ public static class Scene
         Btn("Update", up, "更新", updating.Button_UpDate).transform.GetChild(0).gameObject.name = "Upload1";
         Btn("Finsh", up, "完结", eventS.FinshBook);
         Btn("Income", up, "收入", shouru.CreatList);
+        // 读者评论随连载面板出现，完结时与它一起销毁
+        var fans = up.AddComponent<FansComment>();
+        fans.Tstring = new List<string> { "", "", "", "", "" };
+        fans.Ttexts = new GameObject[5];
+        for (int i = 0; i < 5; i++) fans.Ttexts[i] = Txt("Comment" + (i + 1), up).gameObject;
         uploadingShow.Tian = Label(Prefab("TianEff"), "填了一个坑");
 
         var lightSlider = event2.AddComponent<LightSlider>();

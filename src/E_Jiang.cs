@@ -112,7 +112,7 @@ public class E_Jiang : MonoBehaviour
         }
         if(Shunxu == 3)
         {
-            if (TheUpdatingBook.S.UpdatingBook.Reward == "三")
+            if (TheUpdatingBook.S.UpdatingBook?.Reward == "三")
             {
                 Bname.GetComponent<Text>().text = bName[30];
             }
@@ -142,7 +142,7 @@ public class E_Jiang : MonoBehaviour
         }
         if (Shunxu == 7)
         {
-            if (TheUpdatingBook.S.UpdatingBook.Reward == "二")
+            if (TheUpdatingBook.S.UpdatingBook?.Reward == "二")
             {
                 Bname.GetComponent<Text>().text = bName[30];
             }
@@ -170,7 +170,7 @@ public class E_Jiang : MonoBehaviour
         }
         if (Shunxu == 11)
         {
-            if (TheUpdatingBook.S.UpdatingBook.Reward == "一")
+            if (TheUpdatingBook.S.UpdatingBook?.Reward == "一")
             {
                 Bname.GetComponent<Text>().text = bName[30];
             }
@@ -221,7 +221,7 @@ public class E_Jiang : MonoBehaviour
         {
             Destroy(gameObject);
 
-            if (TheUpdatingBook.S.UpdatingBook.Reward != "空")
+            if ((TheUpdatingBook.S.UpdatingBook?.Reward ?? "空") != "空")
             {
                 int Moneynum = 0;
                 TheUpdatingBook.S.UpdatingBook.Hot += 100;
@@ -263,7 +263,7 @@ public class E_Jiang : MonoBehaviour
             }
 
             // Reward is reset so the next ceremony starts with no result.
-            TheUpdatingBook.S.UpdatingBook.Reward = "空";
+            TheUpdatingBook.S.UpdatingBook?.Reward = "空";
             ADBanner.S.bannerView.Hide();
 
             ADscreen.S.EventOver();

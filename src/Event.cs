@@ -211,11 +211,12 @@ public class Event : MonoBehaviour {
         S.Confirm.onClick.RemoveAllListeners();
         CreatBook.IsWriting = false;
         TheCreating.Drafting = false;
+        TheCreating.Working = false;
         TheCreating.S.CreatType(false);
         // A sleeping role keeps sleeping. Any other state is set to resting.
         if(Role.S.NowMod.type != RoleType.Sleep)
         {
-            Role.S.NowMod.type = RoleType.Rest;
+            Role.S.NowMod = Main.S.Getmod(RoleType.Rest);
         }
         if (!Menumanerge.Open_Menu)
         {

@@ -143,8 +143,7 @@ public class FinshBook : MonoBehaviour
         streamWriter.Dispose();
     }
     /// <summary>
-    /// Appends to the in-memory list and rewrites the file, so scores read back from disk are not
-    /// merged in; the file holds only this session's list.
+    /// Adds the score to those already in the file, or starts the file with it.
     /// </summary>
     public void SaveScoer(HigestScoer A)
     {
@@ -155,6 +154,7 @@ public class FinshBook : MonoBehaviour
         }
         else
         {
+            Ss.ScoerLists = SList();
             Ss.ScoerLists.Add(A);
         }
 
@@ -221,20 +221,20 @@ public class FinshBook : MonoBehaviour
         Gshow[11].GetComponent<Image>().sprite = Book.S.BookDic[F_books[ShowNum].Theme];
         Gshow[14].GetComponent<Text>().text = F_books[ShowNum].Type + "/" + F_books[ShowNum].Theme;
 
-        // Gshow[13] and Gshow[12] show contract status; whenever Qianyue is not 3, both are
-        // hidden, which overrides the Shangjia check.
-        if (F_books[ShowNum].Shangjia == 3)
-        {
-            Gshow[13].gameObject.SetActive(true);
-        }
-
-        if (F_books[ShowNum].Qianyue == 3)
+        // Gshow[12] and Gshow[13] show the signing and shelving badges, each for a contract in
+        // force (2); a book that is not signed shows neither.
+        if (F_books[ShowNum].Qianyue == 2)
         {
             Gshow[13].gameObject.SetActive(false);
             Gshow[12].gameObject.SetActive(true);
         }
 
-        if (F_books[ShowNum].Qianyue != 3)
+        if (F_books[ShowNum].Shangjia == 2)
+        {
+            Gshow[13].gameObject.SetActive(true);
+        }
+
+        if (F_books[ShowNum].Qianyue != 2)
         {
             Gshow[13].gameObject.SetActive(false);
             Gshow[12].gameObject.SetActive(false);

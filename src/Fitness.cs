@@ -63,10 +63,10 @@ public class Fitness : MonoBehaviour
         // once per month.
         if (ChangeHot && Main.Day == 1)
         {
-            // Range(0,10) gives 0 to 9: 0 copies both the current book's type and theme, 1 copies
-            // only the type, and 2 to 9 pick at random.
+            // Range(0,10) gives 0 to 9: while a book is serialized, 0 copies both its type and
+            // theme and 1 copies only the type; otherwise, and for 2 to 9, both are picked at random.
             int a = Random.Range(0, 10);
-            if (a <= 1)
+            if (a <= 1 && TheUpdatingBook.Uploading)
             {
                     Hots[0] = TheUpdatingBook.S.UpdatingBook.Typetext;
 

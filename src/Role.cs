@@ -148,7 +148,7 @@ public class Role : MonoBehaviour
     {
         // Runs the hourly changes once each time the shown hour advances; a jump of several hours
         // still applies only one hour's worth.
-        if (time - time2 >= 1)
+        if (time != time2)
         {
             Tim2 = Tim;
             Enegy += Enegyflow;

@@ -170,7 +170,7 @@ public class TheCreating : MonoBehaviour
         }
         // One tick per change of the displayed game hour. A jump of several hours in one frame
         // still counts as a single tick.
-        if (time - time2 >= 1)
+        if (time != time2)
         {
             Change = 0;
             Tim2 = Tim;

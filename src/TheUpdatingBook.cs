@@ -162,7 +162,7 @@ public class TheUpdatingBook : MonoBehaviour
     {
         if (Uploading)
         {
-                if(UpWriting && time1-time2>=1)
+                if(UpWriting && time1 != time2)
                 {
                 Tim[1] = Tim[0];
                 Tim[0] = Main.S.TimeShow;

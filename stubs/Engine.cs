@@ -26,9 +26,20 @@ namespace UnityEngine
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
+        /// <summary>As in Unity, using a destroyed object's members throws.</summary>
+        internal void Alive()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+        }
+
         public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original);
         public static void Destroy(Object o) => Engine.Destroy(o, 0);
         public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public sealed class GameObject : Object
@@ -51,12 +62,13 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
+        public Transform transform { get { Alive(); return (Transform)components[0]; } }
+        public bool activeSelf { get { Alive(); return active; } }
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
+            Alive();
             if (active == value) return;
             active = value;
             if (value) Engine.WakeTree(this);
@@ -66,6 +78,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            Alive();
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
@@ -75,6 +88,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            Alive();
             foreach (var c in components)
                 if (c is T t && !c.destroyed) return t;
             return default;
@@ -82,6 +96,7 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
+            Alive();
             var list = new List<T>();
             Collect(this, list);
             return list.ToArray();
@@ -120,9 +135,9 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+        public Transform transform { get { Alive(); return gameObject.transform; } }
+        public T GetComponent<T>() { Alive(); return gameObject.GetComponent<T>(); }
+        public T[] GetComponentsInChildren<T>() { Alive(); return gameObject.GetComponentsInChildren<T>(); }
     }
 
     public class Transform : Component
@@ -326,9 +341,9 @@ namespace UnityEngine
 
         static void MarkDestroyed(GameObject g)
         {
+            foreach (var ch in g.transform.children) MarkDestroyed(ch.gameObject);
             g.destroyed = true;
             foreach (var c in g.components) c.destroyed = true;
-            foreach (var ch in g.transform.children) MarkDestroyed(ch.gameObject);
         }
 
         /// <summary>Runs a behaviour's message by name; an exception is written to stderr and the frame goes on.</summary>

@@ -40,12 +40,15 @@ public class BookTests : Play
     {
         NewAuthor();
         Draft();
-        Run("click TheCreating");
+        Run("click Dragt", "click TheCreating");
         Assert.Contains("你已经有一本正在创建的小说了", Show());
         Run("click CloseAdd", "click CloseAdd");
         Assert.False(Has("TheCreating"));
         Assert.False(CreatBook.IsWriting);
         Assert.False(TheCreating.Drafting);
+        Assert.False(TheCreating.Working);
+        Assert.Equal(RoleType.Rest, Role.S.NowMod.type);
+        Assert.Equal(RoleType.Working, Main.S.Getmod(RoleType.Working).type);
     }
 
     [Fact]
@@ -67,6 +70,8 @@ public class BookTests : Play
         Assert.Equal("未入榜", TextOf("BookRank"));
         Assert.Equal("0", TextOf("BookUsers"));
         Assert.EndsWith("°", TextOf("Hot"));
+        Run("wait 2.5");
+        Assert.Contains(TextOf("Comment5"), new[] { "新书？先收藏了。", "开头还行，看看后面。", "这个设定有点意思。" });
         Assert.Equal("星河文学", TheUpdatingBook.S.UpdatingBook.Net);
         Assert.Equal(5000, TheUpdatingBook.S.UpdatingBook.Zishu);
     }
@@ -93,6 +98,15 @@ public class BookTests : Play
         Assert.False(TheUpdatingBook.UpWriting);
         Run("click Update");
         Assert.True(TheUpdatingBook.UpWriting);
+        Run("click WorkTypeBtn");
+        SetHour(23);
+        Run("wait 0.1");
+        int words = TheUpdatingBook.S.UpdatingBook.NowZiShu;
+        Until(() => Main.S.time == 0);
+        Run("wait 0.1");
+        Assert.Equal(words + 100, TheUpdatingBook.S.UpdatingBook.NowZiShu);
+        SetHour(10);
+        Run("wait 0.1", "click Update");
         TheUpdatingBook.S.UpdatingBook.NowZiShu = 4950;
         Until(() => TheUpdatingBook.S.UpdatingBook.Chapter == 2);
         Run("wait 0.1");
@@ -128,6 +142,8 @@ public class BookTests : Play
         Run("click Update");
         Assert.Contains("《我的书》已经完结，共2章10000字。", Notices());
         Assert.False(Has("TheUploading(Clone)"));
+        Run("wait 5");
+        Assert.DoesNotContain("Exception", Log.ToString());
         Assert.Equal(500, Role.Fans);
         Assert.Equal(3000 + (int)(200 * book.GoalScoer / 10), Main.Money);
         Assert.Equal("我的书", FinshBook.S.F_books[0].Name);

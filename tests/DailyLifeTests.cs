@@ -16,6 +16,12 @@ public class DailyLifeTests : Play
         Until(() => Main.S.time == 22);
         Run("wait 0.1");
         Assert.Equal(RoleType.Sleep, Role.S.NowMod.type);
+        Until(() => Main.S.time == 23);
+        Run("wait 0.1");
+        int enegy = Role.Enegy;
+        Until(() => Main.S.time == 0);
+        Run("wait 0.1");
+        Assert.Equal(enegy + 6 + int.Parse(HouseManage.S.B.Bed[HouseManage.S.BedLevel].Buff), Role.Enegy);
         Until(() => TextOf("DayShow") == "1月2日" && Main.S.time == 8);
         Assert.Equal(100, Role.Enegy);
         Assert.Contains("早上好！", string.Join(",", ThinkandCom.S.Tstring));
@@ -32,6 +38,17 @@ public class DailyLifeTests : Play
         Assert.Equal(RoleType.Rest, Role.S.NowMod.type);
         Run("click WorkTypeBtn", "wait 0.1");
         Assert.Equal("普通", TextOf("WorkType"));
+        Assert.Equal(RoleType.Sleep, Role.S.NowMod.type);
+        Run("click WorkTypeBtn");
+        SetHour(10);
+        Draft();
+        SetHour(23);
+        Run("click Dragt", "wait 0.1");
+        int pps = TheCreating.S.PPS, enegy = Role.Enegy;
+        Until(() => Main.S.time == 0);
+        Run("wait 0.1");
+        Assert.Equal(pps + 1, TheCreating.S.PPS);
+        Assert.Equal(enegy - 4, Role.Enegy);
         Assert.Equal(RoleType.Sleep, Role.S.NowMod.type);
     }
 

@@ -20,9 +20,18 @@ public class EventTests : Play
         Run("wait 0.1");
     }
 
+    /// <summary>Sets the clock to the start of an award day, and waits for its notice.</summary>
+    static void AwardDay(int month)
+    {
+        Main.Day = 1;
+        Main.Moon = month;
+        SetHour(0);
+        Until(() => Has("TongNext"));
+    }
+
     static void SignLetter(int index)
     {
-        Run("click Letter" + index, "click SignBtn", "wait 2.5", "click HetongClose");
+        Run("click Letter" + index, "click SignBtn", "click HetongClose", "wait 0.5");
     }
 
     [Fact]
@@ -91,6 +100,7 @@ public class EventTests : Play
         Assert.True(EventMake.S.Bevent[3]);
         Assert.Equal("距离上映还有10天", TextOf("Piaof/Text"));
         Assert.Empty(LetterManerge.S.LetterList);
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]
@@ -143,10 +153,7 @@ public class EventTests : Play
         Book.Getscoer = 1;
         Book.GoalScoer = Book.Scoer = 9.6;
         Book.Chapter = 35;
-        Main.Day = 1;
-        Main.Moon = 4;
-        SetHour(0);
-        Until(() => Has("TongNext"));
+        AwardDay(4);
         Assert.Contains("今天是季度奖颁发的日子！", Notices());
         Assert.Equal("三月梨花奖", TextOf("Jname"));
         int money = Main.Money;
@@ -162,14 +169,23 @@ public class EventTests : Play
     public void QuarterlyAwardWithoutPrizeSaysSo()
     {
         NewAuthor();
-        Main.Day = 1;
-        Main.Moon = 7;
-        SetHour(0);
-        Until(() => Has("TongNext"));
+        AwardDay(7);
         Notices();
         Assert.Equal("六月夏荷奖", TextOf("Jname"));
         for (int i = 0; i < 14; i++) Run("click JiangNext");
         Assert.Contains("没有获得任何奖项", Notices());
+        SetHour(10);
+        Publish();
+        Book.End = Book.Chapter;
+        Run("wait 0.1", "click Update");
+        Notices();
+        AwardDay(10);
+        Notices();
+        for (int i = 0; i < 14; i++) Run("click JiangNext");
+        Assert.Contains("没有获得任何奖项", Notices());
+        Assert.False(ADBanner.S.bannerView.Visible);
+        Assert.Equal(2, ADscreen.S.interstitial.Shown);
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]
@@ -208,6 +224,7 @@ public class EventTests : Play
     [Fact]
     public void FiveYearSummarySavesTheHighScore()
     {
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Saves, "ScoerFile.json"), "[{\"Name\":\"老李\",\"Scoer\":2000}]");
         NewAuthor();
         Role.S.Age = 24;
         Role.Fans = 1234;
@@ -222,6 +239,6 @@ public class EventTests : Play
         Assert.Contains("您的高分已经记录下来了。", Notices());
         OpenMenu();
         Run("click SetBtn", "click BackMain", "click HighScore");
-        Assert.Equal("最高分：\n小明:1234分\n", TextOf("List(Clone)/Text"));
+        Assert.Equal("最高分：\n老李:2000分\n小明:1234分\n", TextOf("List(Clone)/Text"));
     }
 }

@@ -26,7 +26,7 @@ public class MenuTests : Play
         MessageText.S.CreatMessage("你好");
         Run("wait 3");
         Assert.Equal("你好", TextOf("Message_text(Clone)"));
-        Assert.Contains(TextOf("Comment5"), new[] { "新书？先收藏了。", "开头还行，看看后面。", "这个设定有点意思。" });
+        Assert.False(Has("Comment5"));
         Role.Enegy = 20;
         Run("wait 0.1");
         Assert.Contains("体力不足30了", Notices());

@@ -11,8 +11,12 @@ public abstract class Play : IDisposable
 {
     protected readonly string Saves = Path.Combine(Path.GetTempPath(), "author-test-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>The engine's log: what `print` and the exceptions it reports write.</summary>
+    protected readonly StringWriter Log = new StringWriter();
+
     protected Play()
     {
+        Console.SetError(Log);
         UnityEngine.Random.InitState(7);
         Player.Start(Saves);
     }

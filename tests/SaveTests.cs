@@ -81,6 +81,7 @@ public class SaveTests : Play
         Draft();
         Run("click Dragt");
         Until(() => TheCreating.S.PPS == 3, 5);
+        Run("click Rest");
         MorningSave();
         Assert.False(System.IO.File.Exists(File("UpdateFile.json")));
         Continue();
@@ -94,6 +95,27 @@ public class SaveTests : Play
         Assert.Contains("两个黑衣人", Show());
         Assert.False(Has("TheCreating"));
         Assert.False(System.IO.File.Exists(File("DraftFile.json")));
+    }
+
+    [Fact]
+    public void ContinueAfterMonthStartsWithNoBook()
+    {
+        NewAuthor();
+        for (int i = 0; i < 10; i++)
+        {
+            Main.Day = 10;
+            SetHour(23);
+            Run("wait 0.6");
+            Assert.Contains("扣除基本生活费", Notices());
+            Assert.All(Fitness.S.Hots, Assert.NotNull);
+        }
+        SetHour(9);
+        MorningSave();
+        string[] hots = Fitness.S.Hots;
+        Continue();
+        Run("wait 0.1");
+        Assert.False(Has("MainMenu"));
+        Assert.Equal(hots, Fitness.S.Hots);
     }
 
     [Fact]
@@ -139,7 +161,7 @@ public class SaveTests : Play
         Publish("旧书");
         FinshBook.S.SetFinsh(TheUpdatingBook.S.UpdatingBook);
         TheUpdatingBook.S.UpdatingBook.Name = "新书";
-        TheUpdatingBook.S.UpdatingBook.Sign1 = 3;
+        TheUpdatingBook.S.UpdatingBook.Sign1 = TheUpdatingBook.S.UpdatingBook.Sign2 = 2;
         FinshBook.S.SetFinsh(TheUpdatingBook.S.UpdatingBook);
         OpenMenu();
         Run("click InfoBtn", "click BooksBtn");
@@ -148,10 +170,10 @@ public class SaveTests : Play
         Assert.Equal("共5000字", TextOf("F5"));
         Assert.Equal("未出版", TextOf("F6"));
         Assert.Equal("言情/都市", TextOf("F14"));
-        Assert.True(Has("F12"));
+        Assert.True(Has("F12") && Has("F13"));
         Run("click BookNext");
         Assert.Equal("旧书", TextOf("F1"));
-        Assert.False(Has("F12"));
+        Assert.False(Has("F12") || Has("F13"));
         Run("click BookNext");
         Assert.Equal("新书", TextOf("F1"));
         Run("click BookLast", "click BookLast");
