@@ -33,8 +33,8 @@ public class E_Sale : MonoBehaviour
         // For example, 10000 fans with a score of 8 and Hot of 200 give 1000*8/10*200/100 = 1600
         // books. Only half of that is shown and paid.
         salebook = (int)(Role.Fans / 10 * TheUpdatingBook.S.UpdatingBook.GoalScoer / 10 * TheUpdatingBook.S.UpdatingBook.Hot / 100);
-        // Negative targets are raised to 1. Index 0 of A is this object, so it is never hidden.
-        if(Sales < 0f)
+        // Targets below 1 are raised to 1, so index 0 of A, this object, is never hidden.
+        if(Sales < 1f)
         {
             Sales = 1;
         }

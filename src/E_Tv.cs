@@ -39,13 +39,13 @@ public class E_Tv : MonoBehaviour
         ADscreen.S.EventOver();
     }
     /// <summary>
-    /// Fame title for the fan count. Each higher band replaces the last. A value of exactly 100
-    /// matches no band and gives an empty string.
+    /// Fame title for the fan count. Each higher band replaces the last; a count on a bound takes
+    /// the lower band.
     /// </summary>
     public string Mingqi(double num)
     {
         string mingqi = "";
-        if (num < 100)
+        if (num <= 100)
         {
             mingqi = "默默无闻";
         }

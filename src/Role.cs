@@ -167,13 +167,10 @@ public class Role : MonoBehaviour
 
             Light += Lightflow;
             LightShow.GetComponent<Text>().text = Light.ToString();
-            // The cap is checked after the UI update, and the early return skips the energy
-            // clamping below for that tick, so energy can stay above 100 or below 0 until the next
-            // hour.
+            // The cap is checked after the UI update; the energy is clamped below all the same.
             if (Light > 999)
             {
                 Light = 999;
-                return;
             }
 
             if (Enegy >= 100)

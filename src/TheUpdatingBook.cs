@@ -743,6 +743,11 @@ public class TheUpdatingBook : MonoBehaviour
                 LightandStudy.S.Level = 10;
                 Role.S.HighestDingyue = 1000000;
             }
+            else
+            {
+                //一百万之后不再有新高
+                Role.S.HighestDingyue = int.MaxValue;
+            }
 
 
         }

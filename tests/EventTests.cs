@@ -120,8 +120,11 @@ public class EventTests : Play
         Assert.Equal(1, ADscreen.S.interstitial.Shown);
     }
 
-    [Fact]
-    public void PrintSalesEveryTenthChapterPayAndGrow()
+    /// <summary>From about 44500 fans the figures' target falls below 1 and is raised to 1.</summary>
+    [Theory]
+    [InlineData(10000, 400)]
+    [InlineData(44800, 1792)]
+    public void PrintSalesEveryTenthChapterPayAndGrow(int fans, int sold)
     {
         NewAuthor();
         Publish();
@@ -130,19 +133,20 @@ public class EventTests : Play
         Book.Sign4 = 1;
         Book.GoalScoer = Book.Scoer = 8;
         Book.Chapter = 9;
-        Role.Fans = 10000;
+        Role.Fans = fans;
         WriteChapter();
         Book.Hot = 100;
         Assert.Contains("现在我们可以将之前更新的新章节进行出版了！", Notices());
         Run("wait 10");
-        Assert.Equal("实时销量：400", TextOf("Shu"));
+        Assert.Equal("实时销量：" + sold, TextOf("Shu"));
+        Assert.False(E_Sale.S.Bsale);
         int money = Main.Money;
         Run("click SaleOK");
-        Assert.Contains("总共卖出了400本！", Notices());
-        Assert.Equal(money + 400, Main.Money);
-        Assert.Equal("400册", TextOf("Sales/Text"));
+        Assert.Contains("总共卖出了" + sold + "本！", Notices());
+        Assert.Equal(money + sold, Main.Money);
+        Assert.Equal(sold + "册", TextOf("Sales/Text"));
         Until(() => Book.San[1] > 0);
-        Assert.Equal((400 + Book.San[1]) + "册", TextOf("Sales/Text"));
+        Assert.Equal((sold + Book.San[1]) + "册", TextOf("Sales/Text"));
     }
 
     [Fact]

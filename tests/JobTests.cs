@@ -80,7 +80,18 @@ public class JobTests : Play
     public void MoreJobsOpenAsReadersGrow()
     {
         NewAuthor();
-        LightandStudy.S.Level = 10;
+        Publish();
+        var book = TheUpdatingBook.S.UpdatingBook;
+        book.Users = 150;
+        UntilNotice("订阅人数达到新高:100人了！新的外出场景已经可用了！");
+        Assert.Equal(4, LightandStudy.S.Level);
+        Role.S.HighestDingyue = 500000;
+        TheUpdatingBook.S.UserGoal = 1500000;
+        book.Users = 2000000;
+        UntilNotice("订阅人数达到新高:1000000人了！");
+        Assert.Equal(10, LightandStudy.S.Level);
+        Run("wait 2");
+        Assert.False(Has("TongNext"));
         OpenJobs();
         Assert.Contains("登山", Show());
         Run("click LASClose", "click MoClose", "wait 0.1");
