@@ -16,18 +16,18 @@ public class BookImageCreat : MonoBehaviour
         Transform themes = transform.Find("Themes");
         foreach (string theme in Bookmanerge.S.BookThemeList)
         {
-            GameObject t = Instantiate(ThemeToggle).gameObject;
+            GameObject t = Instantiate(ThemeToggle);
             t.name = "Theme_" + theme;
             t.GetComponent<RectTransform>().SetParent(themes);
             t.GetComponent<Toggle>().group = themes.GetComponent<ToggleGroup>();
-            GameObject n = Instantiate(Themename).gameObject;
+            GameObject n = Instantiate(Themename);
             n.GetComponent<Text>().text = theme;
             n.GetComponent<RectTransform>().SetParent(t.transform);
         }
         Transform types = transform.Find("Types");
         foreach (string type in Bookmanerge.S.BookTypeList)
         {
-            GameObject t = Instantiate(TypeToggle).gameObject;
+            GameObject t = Instantiate(TypeToggle);
             t.name = "Type_" + type;
             t.GetComponent<RectTransform>().SetParent(types);
             t.transform.Find("Label").GetComponent<Text>().text = type;

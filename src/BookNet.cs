@@ -27,7 +27,7 @@ public class BookNet : MonoBehaviour
     // 打开发布窗口，网站介绍与 NetMessage 同用
     public void Creat()
     {
-        win = Instantiate(NetWin).gameObject;
+        win = Instantiate(NetWin);
         win.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         Event.S.SetThePostion(win, 0, 0, 0, 0);
         NetMessage.S.level = 0;

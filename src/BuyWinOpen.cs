@@ -19,7 +19,7 @@ public class BuyWinOpen : MonoBehaviour
     }
     public void Open()
     {
-        win = Instantiate(BuyWin).gameObject;
+        win = Instantiate(BuyWin);
         win.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         Event.S.SetThePostion(win, 0, 0, 0, 0);
         Transform list = win.transform.Find("List");
@@ -48,7 +48,7 @@ public class BuyWinOpen : MonoBehaviour
     }
     private void AddItem(Transform list, string kind, string text)
     {
-        GameObject item = Instantiate(Item).gameObject;
+        GameObject item = Instantiate(Item);
         item.name = "Buy" + kind;
         item.GetComponent<RectTransform>().SetParent(list);
         item.transform.Find("Text").GetComponent<Text>().text = text;

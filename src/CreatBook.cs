@@ -15,7 +15,7 @@ public class CreatBook : MonoBehaviour
             Tongzhi.S.CreatTongzhi("你已经有一本正在创作的小说了！");
             return;
         }
-        GameObject c = Instantiate(CreatNew).gameObject;
+        GameObject c = Instantiate(CreatNew);
         c.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(c, 0, 0, 0, 0);
     }

@@ -15,7 +15,7 @@ public class E_Scoer : MonoBehaviour
     void Start()
     {
         ADBanner.S.bannerView.Show();
-        Now = GameObject.Find("ET").gameObject.GetComponent<Text>();
+        Now = GameObject.Find("ET").GetComponent<Text>();
         Now.text = S[index];
         a = GameObject.Find("S").gameObject;
         a.SetActive(false);

@@ -52,12 +52,12 @@ public class Event : MonoBehaviour {
     /// </summary>
     public void CreatEvent(string tex,string button,bool pause)
     {
-        Event_On = Instantiate(Event_m).gameObject;
+        Event_On = Instantiate(Event_m);
         Event_On.GetComponent<RectTransform>().SetParent(GameObject.Find("EventManerge").transform);
         // All zero insets stretch the popup over the whole EventManerge area.
         SetThePostion(Event_On, 0, 0, 0, 0);
-        Confirm = Event_On.transform.Find("EventBack").transform.Find("CloseAdd").GetComponent<Button>();
-        Close = Event_On.transform.Find("EventBack").transform.Find("Abondon").GetComponent<Button>();
+        Confirm = Event_On.transform.Find("EventBack").Find("CloseAdd").GetComponent<Button>();
+        Close = Event_On.transform.Find("EventBack").Find("Abondon").GetComponent<Button>();
         Main.TimeFlow = false;
         Transform[] ces = Event_On.GetComponentsInChildren<Transform>();
         // Indexes 2 and 4 follow the prefab's depth-first child order, with the root at 0.

@@ -88,8 +88,8 @@ public class EventMake : MonoBehaviour
     }
     public void CreatEvent(int Index)
     {
-        GameObject A = GameObject.Instantiate(Events[Index]).gameObject;
-        A.GetComponent<RectTransform>().SetParent(transform.Find("Events").transform);
+        GameObject A = GameObject.Instantiate(Events[Index]);
+        A.GetComponent<RectTransform>().SetParent(transform.Find("Events"));
         Event.S.SetThePostion(A, 0, 0, 0, 0);
     }
     /// <summary>
@@ -99,8 +99,8 @@ public class EventMake : MonoBehaviour
     public void CreatTongzhi(string[] Tongzhi,int num)
     {
         AuditionManage.S.Play(2);
-        GameObject A = GameObject.Instantiate(TongzhiPre).gameObject;
-        A.GetComponent<RectTransform>().SetParent(transform.Find("Tongzhis").transform);
+        GameObject A = GameObject.Instantiate(TongzhiPre);
+        A.GetComponent<RectTransform>().SetParent(transform.Find("Tongzhis"));
         Event.S.SetThePostion(A, 0, 0, 0, 0);
         Tong.S.Chuanru(Tongzhi,num);
     }

@@ -67,7 +67,7 @@ public class FinshBook : MonoBehaviour
             Tongzhi.S.CreatTongzhi("没有完成的作品");
             return;
         }
-        GameObject a = GameObject.Instantiate(Finshed).gameObject;
+        GameObject a = GameObject.Instantiate(Finshed);
         a.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(a, 0, 0, 0, 0);
         // GetComponentsInChildren includes Booklist itself at index 0, so the display slots start

@@ -34,18 +34,18 @@ public class Hetong : MonoBehaviour
     public void CreatHetong()
     {
         Main.TimeFlow = false;
-        hk = GameObject.Instantiate(hetong).gameObject;
+        hk = GameObject.Instantiate(hetong);
         hk.GetComponent<RectTransform>().SetParent(transform);
         Event.S.SetThePostion(hk, 0, 0, 0, 0);
 
         Pen = GameObject.Find("PenSign").gameObject;
         Pen.SetActive(false);
 
-        Text title = GameObject.Find("hetong").gameObject.GetComponent<Text>();
-        Text message1 = GameObject.Find("Text1").gameObject.GetComponent<Text>();
-        Text message2 = GameObject.Find("Text2").gameObject.GetComponent<Text>();
+        Text title = GameObject.Find("hetong").GetComponent<Text>();
+        Text message1 = GameObject.Find("Text1").GetComponent<Text>();
+        Text message2 = GameObject.Find("Text2").GetComponent<Text>();
 
-        SignName = GameObject.Find("Text3").gameObject.GetComponent<Text>();
+        SignName = GameObject.Find("Text3").GetComponent<Text>();
 
         title.text = Letter.Title;
         message1.text = Role.Name + "老师您好，这里是"+Letter.Letterbox+"我们注意到老师你的作品《" + TheUpdatingBook.S.UpdatingBook.Name + "》"+ Letter.Xinxi;

@@ -57,7 +57,7 @@ public class HighestScoer : MonoBehaviour
         GetList();
         if (higelist != null)
         {
-            GameObject Li = GameObject.Instantiate(List).gameObject;
+            GameObject Li = GameObject.Instantiate(List);
             Li.GetComponent<RectTransform>().SetParent(transform.parent);
             Event.S.SetThePostion(Li, 0, 0, 0, 0);
             Text A = Li.transform.Find("Text").GetComponent<Text>();

@@ -27,7 +27,7 @@ public class HouseManage : MonoBehaviour
         {
             Destroy(live.GetChild(i).gameObject);
         }
-        GameObject house = Instantiate(Houses[HouseLevel - 1]).gameObject;
+        GameObject house = Instantiate(Houses[HouseLevel - 1]);
         house.GetComponent<RectTransform>().SetParent(live);
         Event.S.SetThePostion(house, 0, 0, 0, 0);
     }

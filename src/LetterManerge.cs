@@ -77,7 +77,7 @@ public class LetterManerge : MonoBehaviour
     public void OpenBox()
     {
         Letter_num = 0;
-        box = Instantiate(Mailbox).gameObject;
+        box = Instantiate(Mailbox);
         box.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         Event.S.SetThePostion(box, 0, 0, 0, 0);
         ShowBox();
@@ -96,7 +96,7 @@ public class LetterManerge : MonoBehaviour
         for (int i = 0; i < LetterList.Count; i++)
         {
             Letterlist l = LetterList[i];
-            GameObject item = Instantiate(LetterItem).gameObject;
+            GameObject item = Instantiate(LetterItem);
             item.name = "Letter" + i;
             item.GetComponent<RectTransform>().SetParent(list);
             item.transform.Find("Text").GetComponent<Text>().text = l.Title;

@@ -51,7 +51,7 @@ public class LightandStudy : MonoBehaviour
 
     public void CreatLAS()
     {
-        GameObject g = Instantiate(LAS).gameObject;
+        GameObject g = Instantiate(LAS);
         g.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(g, 0, 0, 0, 0);
         // Height is 80 per job row to match the -80 step used in JobsCreat, e.g. Level 3 gives
@@ -59,13 +59,13 @@ public class LightandStudy : MonoBehaviour
         GameObject.Find("jm").GetComponent<RectTransform>().sizeDelta = new Vector2(0, 80 * Level);
         StudyCreat();
         JobsCreat();
-        Textsshow = GameObject.Find("Jsmessage").gameObject.GetComponentsInChildren<Transform>();
+        Textsshow = GameObject.Find("Jsmessage").GetComponentsInChildren<Transform>();
         // Takes children 1..3 because GetComponentsInChildren includes the parent's own Transform
         // at index 0.
         texts = new Text[3];
         for (int i = 0; i < 3; i++)
         {
-            texts[i] = Textsshow[i + 1].gameObject.GetComponent<Text>();
+            texts[i] = Textsshow[i + 1].GetComponent<Text>();
             texts[i].text = "";
         }
         // Clearing both selections makes CreatWorking refuse to start until the player picks an
@@ -80,7 +80,7 @@ public class LightandStudy : MonoBehaviour
     {
         for (int i = 0; i < Level; i++)
         {
-            GameObject gj = Instantiate(Jlab).gameObject;
+            GameObject gj = Instantiate(Jlab);
             gj.GetComponent<RectTransform>().SetParent(GameObject.Find("jm").transform);
             Event.S.SetThePostion(gj, 0, 0, 0, 0);
             // Rows sit 80 apart with a 40 offset, e.g. row 2 is at y = -200.
@@ -234,14 +234,14 @@ public class LightandStudy : MonoBehaviour
 
         }
 
-        GameObject G = Instantiate(Working).gameObject;
+        GameObject G = Instantiate(Working);
         G.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(G, 0, 0, 0, 0);
         // "Jindutiao" has to exist inside the Working prefab just spawned, because Find only sees
         // active objects.
         Jindutiao = GameObject.Find("Jindutiao").gameObject;
         Event.S.SetThePostion(Jindutiao, 0, 0, 0, 325);
-        GameObject GG = Instantiate(Workings[Index]).gameObject;
+        GameObject GG = Instantiate(Workings[Index]);
         GG.GetComponent<RectTransform>().SetParent(GameObject.Find("Anim").transform);
         Event.S.SetThePostion(GG, 0, 0, 0, 0);
         Bworking = true;

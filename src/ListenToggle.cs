@@ -11,7 +11,7 @@ public class ListenToggle : MonoBehaviour
     {
         // Relies on a child named "Themename(Clone)", so it only works after that child has been
         // instantiated under this toggle.
-        Name = gameObject.transform.Find("Themename(Clone)").gameObject.GetComponent<Text>().text;
+        Name = gameObject.transform.Find("Themename(Clone)").GetComponent<Text>().text;
         gameObject.GetComponent<Toggle>().onValueChanged.AddListener((bool value) =>
         {
             On(gameObject.GetComponent<Toggle>(), value);

@@ -107,7 +107,7 @@ public class Main : MonoBehaviour
         if(Money != MoneyIncres && TimeFlow ){
             ShowIncres.SetActive(true);
             IncresTime += Time.deltaTime*0.2f;
-            ShowIncres.transform.Find("getMoney").gameObject.GetComponent<Text>().text = (int)Mathf.Lerp(0,Money - MoneyIncres,IncresTime)+"元";
+            ShowIncres.transform.Find("getMoney").GetComponent<Text>().text = (int)Mathf.Lerp(0,Money - MoneyIncres,IncresTime)+"元";
             if(IncresTime >= 1.4 ){
                 MoneyIncres += (int)Mathf.Lerp(0,Money - MoneyIncres,IncresTime*10f);
                 IncresTime =0;

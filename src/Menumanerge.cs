@@ -14,7 +14,7 @@ public class Menumanerge : MonoBehaviour
     {
         S = this;
         GameObject Posr = GameObject.Find("Menupos");
-        Menu = Instantiate(Menu).gameObject;
+        Menu = Instantiate(Menu);
         Menu.GetComponent<RectTransform>().SetParent(Posr.transform);
         Menu.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
         // The menu starts off-screen at offsets (-240, 540).

@@ -18,7 +18,7 @@ public class MessageText : MonoBehaviour
     // 创建新的消息文本
     public void CreatMessage(string text)
     {
-        GameObject messa = Instantiate(Message_text).gameObject;
+        GameObject messa = Instantiate(Message_text);
         messa.GetComponent<Text>().text = text;
         messa.GetComponent<RectTransform>().SetParent(this.transform);
         Event.S.SetThePostion(messa,0,0,0,0);
@@ -40,7 +40,7 @@ public class MessageText : MonoBehaviour
         var TA = this.GetComponentsInChildren<Transform>();
         float Xpos1 = TA[1].GetComponent<RectTransform>().offsetMax.x;
         if(Main.TimeFlow){
-            TA[1].gameObject.GetComponent<RectTransform>().Translate(new Vector2(-1,0)*Time.deltaTime*speed);
+            TA[1].GetComponent<RectTransform>().Translate(new Vector2(-1,0)*Time.deltaTime*speed);
         }
         
         string txts = TA[1].GetComponent<Text>().text;

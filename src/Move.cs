@@ -11,7 +11,7 @@ public class Move : MonoBehaviour
     // 调整记录行走轨迹的预置体初始化。
     public void CreatMo()
     {
-        GameObject m = Instantiate(Mo).gameObject;
+        GameObject m = Instantiate(Mo);
         m.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         Event.S.SetThePostion(m,0,0,0,0);
     }

@@ -18,7 +18,7 @@ public class NetMessage : MonoBehaviour
     {
         // Opening always starts at the first platform.
         level = 0;
-        GameObject netSign = Instantiate(Nets).gameObject;
+        GameObject netSign = Instantiate(Nets);
         netSign.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(netSign,0,0,0,0);
         netmessage = BookNet.S.Booknetslist;
@@ -29,11 +29,11 @@ public class NetMessage : MonoBehaviour
     // 读取网站信息
     public void IntList()
     {
-        net_list[1].gameObject.GetComponent<Text>().text = netmessage[level].Name;
-        net_list[2].gameObject.GetComponent<Text>().text = netmessage[level].Des;
-        net_list[3].gameObject.GetComponent<Text>().text = netmessage[level].Words+"字/章";
-        net_list[4].gameObject.GetComponent<Text>().text = netmessage[level].Pay+"元/章";
-        net_list[5].gameObject.GetComponent<Text>().text = "用户：" + netmessage[level].Users +"万";
+        net_list[1].GetComponent<Text>().text = netmessage[level].Name;
+        net_list[2].GetComponent<Text>().text = netmessage[level].Des;
+        net_list[3].GetComponent<Text>().text = netmessage[level].Words+"字/章";
+        net_list[4].GetComponent<Text>().text = netmessage[level].Pay+"元/章";
+        net_list[5].GetComponent<Text>().text = "用户：" + netmessage[level].Users +"万";
     }
     // 右边箭头控件
     public void Next(){

@@ -40,7 +40,7 @@ public class RoleMessage : MonoBehaviour
     public void CreatWin()
     {
         GetStart();
-        GameObject xiaosou = Instantiate(Role_message).gameObject;
+        GameObject xiaosou = Instantiate(Role_message);
         xiaosou.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(xiaosou, 0, 0, 0, 0);
         Role1();
@@ -50,7 +50,7 @@ public class RoleMessage : MonoBehaviour
 
     public void Role1()
     {
-        GameObject.Find("role1").gameObject.GetComponentsInChildren<Transform>()[1].GetComponent<Text>().text =
+        GameObject.Find("role1").GetComponentsInChildren<Transform>()[1].GetComponent<Text>().text =
 
         "   “<color=#D22F2F>" + Role.Name + "</color>”是一个<color=#D22F2F>" + Mingqi(Role.Fans) + "</color>的网络作家。今年<color=#D22F2F>" + Role.S.Age + "</color>岁了。" +
         "环境描写<color=#D22F2F>" + Pingji(Role.Skill[0]) + "</color>" +
@@ -180,7 +180,7 @@ public class RoleMessage : MonoBehaviour
                 break;
             }
         }
-        Transform[] t = GameObject.Find("role2").gameObject.GetComponentsInChildren<Transform>();
+        Transform[] t = GameObject.Find("role2").GetComponentsInChildren<Transform>();
 
         // Below one million the table shows 11 name/money rows through child 22; otherwise 10 rows
         // through child 20. Child 0 is role2 itself.
@@ -191,17 +191,17 @@ public class RoleMessage : MonoBehaviour
                 if (i % 2 != 0)
                 {
 
-                    t[i].gameObject.GetComponent<Text>().text = Rolerank[(i - 1) / 2].Name;
+                    t[i].GetComponent<Text>().text = Rolerank[(i - 1) / 2].Name;
 
                     if (Rolerank[(i - 1) / 2].Name == Role.Name)
                     {
-                        t[i].gameObject.GetComponent<Text>().text = "<color=#D22F2F>" + Role.Name + "</color>";
+                        t[i].GetComponent<Text>().text = "<color=#D22F2F>" + Role.Name + "</color>";
                     }
 
                 }
                 else
                 {
-                    t[i].gameObject.GetComponent<Text>().text = Event.S.NumShow(Rolerank[(i - 2) / 2].Money);
+                    t[i].GetComponent<Text>().text = Event.S.NumShow(Rolerank[(i - 2) / 2].Money);
                 }
             }
         }
@@ -211,16 +211,16 @@ public class RoleMessage : MonoBehaviour
             {
                 if (i % 2 != 0)
                 {
-                    t[i].gameObject.GetComponent<Text>().text = Rolerank[(i - 1) / 2].Name;
+                    t[i].GetComponent<Text>().text = Rolerank[(i - 1) / 2].Name;
 
                     if (Rolerank[(i - 1) / 2].Name == Role.Name)
                     {
-                        t[i].gameObject.GetComponent<Text>().text = "<color=#D22F2F>" + Role.Name + "</color>";
+                        t[i].GetComponent<Text>().text = "<color=#D22F2F>" + Role.Name + "</color>";
                     }
                 }
                 else
                 {
-                    t[i].gameObject.GetComponent<Text>().text = Event.S.NumShow(Rolerank[(i - 2) / 2].Money);
+                    t[i].GetComponent<Text>().text = Event.S.NumShow(Rolerank[(i - 2) / 2].Money);
                 }
             }
         }

@@ -24,12 +24,12 @@ public class Setting : MonoBehaviour
     public void OpenSetting()
     {
         // A keeps only the most recent panel, so the sliders always refer to the last one opened.
-        A = Instantiate(Set).gameObject;
+        A = Instantiate(Set);
         A.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         Event.S.SetThePostion(A, 0, 0, 0, 0);
         GameObject primen = GameObject.Find("BackMain").gameObject;
-        Bgm = A.transform.Find("Image").transform.Find("BgmCon").gameObject.GetComponent<Slider>();
-        FBX = A.transform.Find("Image").transform.Find("FBXcon").gameObject.GetComponent<Slider>();
+        Bgm = A.transform.Find("Image").Find("BgmCon").GetComponent<Slider>();
+        FBX = A.transform.Find("Image").Find("FBXcon").GetComponent<Slider>();
         Bgm.value = GameObject.Find("Main Camera").GetComponent<AudioSource>().volume;
         FBX.value = GameObject.Find("Role").GetComponent<AudioSource>().volume;
         // The "BackMain" object must be active for Find to see it, or it throws before the sliders

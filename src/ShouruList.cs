@@ -9,11 +9,11 @@ public class ShouruList : MonoBehaviour {
     public Text Name;
     public void CreatList()
     {
-        GameObject shouru = Instantiate(Shouru).gameObject;
+        GameObject shouru = Instantiate(Shouru);
         shouru.GetComponent<RectTransform>().SetParent(GameObject.Find("Event2").transform);
         shouru.GetComponent<RectTransform>().localScale = Vector3.one;
         Event.S.SetThePostion(shouru, 0, 0, 0, 0);
-        Name = GameObject.Find("S_Name").gameObject.GetComponent<Text>();
+        Name = GameObject.Find("S_Name").GetComponent<Text>();
         Name.text = "《" + TheUpdatingBook.S.UpdatingBook.Name+ "》";
         Find(FN);
         // Zero income hides a row except the first two, which show "not signed" and "not on sale"

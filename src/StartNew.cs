@@ -35,7 +35,7 @@ public class StartNew:MonoBehaviour
     // 打开新建角色界面
     public void CreatNew()
     {
-        GameObject roleN = Instantiate(RoleCreat).gameObject;
+        GameObject roleN = Instantiate(RoleCreat);
         roleN.GetComponent<RectTransform>().SetParent(GameObject.Find("MainMenu").transform);
         Event.S.SetThePostion(roleN,0,0,0,0);
     }
@@ -49,7 +49,7 @@ public class StartNew:MonoBehaviour
     }
     public void Ask(JsonData name)
     {
-        GameObject asking = Instantiate(AskPre).gameObject;
+        GameObject asking = Instantiate(AskPre);
         asking.GetComponent<RectTransform>().SetParent(GameObject.Find("MainMenu").transform);
         Event.S.SetThePostion(asking,0,0,0,0);
         GameObject.Find("Exit").GetComponent<Text>().text = "已有作者："+ name.ToString();

@@ -265,14 +265,14 @@ public class TheCreating : MonoBehaviour
     {
         // Shrinks the label's top offset back to 0 at speed 25 per second after a pulse. A pulse
         // raises it until it passes 5, then it shrinks again.
-        if (BeBig[0] == false && E[4].gameObject.GetComponent<RectTransform>().offsetMax.y > 0)
+        if (BeBig[0] == false && E[4].GetComponent<RectTransform>().offsetMax.y > 0)
         {
             Num[0] += (-speed[0] ) *Time.deltaTime;//渐小
-            E[4].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[0]);
-            if (E[4].gameObject.GetComponent<RectTransform>().offsetMax.y <= 0)
+            E[4].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[0]);
+            if (E[4].GetComponent<RectTransform>().offsetMax.y <= 0)
             {
                
-                Num[0] = 0; E[4].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[0]);
+                Num[0] = 0; E[4].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[0]);
             }
         }
         else
@@ -281,8 +281,8 @@ public class TheCreating : MonoBehaviour
             {
 
                 Num[0] += ( speed[0] )*Time.deltaTime;//渐大
-                E[4].gameObject.GetComponent<RectTransform>().offsetMax= new Vector2(0, Num[0]);
-                if(E[4].gameObject.GetComponent<RectTransform>().offsetMax.y > 5)
+                E[4].GetComponent<RectTransform>().offsetMax= new Vector2(0, Num[0]);
+                if(E[4].GetComponent<RectTransform>().offsetMax.y > 5)
                 {
                     BeBig[0] = false;
                 }
@@ -297,14 +297,14 @@ public class TheCreating : MonoBehaviour
     {
 
 
-        if (BeBig[1] == false && E[5].gameObject.GetComponent<RectTransform>().offsetMax.y > 0)
+        if (BeBig[1] == false && E[5].GetComponent<RectTransform>().offsetMax.y > 0)
         {
             Num[1] += (-speed[1] ) * Time.deltaTime;//渐小
-            E[5].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
-            if (E[5].gameObject.GetComponent<RectTransform>().offsetMax.y <= 0)
+            E[5].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
+            if (E[5].GetComponent<RectTransform>().offsetMax.y <= 0)
             {
               
-                Num[1] = 0; E[5].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
+                Num[1] = 0; E[5].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
             }
         }
         else
@@ -313,8 +313,8 @@ public class TheCreating : MonoBehaviour
             {
 
                 Num[1] += ( speed[1])*Time.deltaTime;//渐大
-                E[5].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
-                if (E[5].gameObject.GetComponent<RectTransform>().offsetMax.y > 5)
+                E[5].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[1]);
+                if (E[5].GetComponent<RectTransform>().offsetMax.y > 5)
                 {
                     BeBig[1] = false;
                 }
@@ -329,14 +329,14 @@ public class TheCreating : MonoBehaviour
     {
 
 
-        if (BeBig[2] == false && E[6].gameObject.GetComponent<RectTransform>().offsetMax.y > 0)
+        if (BeBig[2] == false && E[6].GetComponent<RectTransform>().offsetMax.y > 0)
         {
             Num[2] += (-speed[2] ) * Time.deltaTime;//渐小
-            E[6].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
-            if (E[6].gameObject.GetComponent<RectTransform>().offsetMax.y <= 0)
+            E[6].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
+            if (E[6].GetComponent<RectTransform>().offsetMax.y <= 0)
             {
                
-                Num[2] = 0; E[6].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
+                Num[2] = 0; E[6].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
             }
         }
         else
@@ -345,8 +345,8 @@ public class TheCreating : MonoBehaviour
             {
 
                 Num[2] += ( speed[2] ) * Time.deltaTime;//渐大
-                E[6].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
-                if (E[6].gameObject.GetComponent<RectTransform>().offsetMax.y > 5)
+                E[6].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[2]);
+                if (E[6].GetComponent<RectTransform>().offsetMax.y > 5)
                 {
                     BeBig[2] = false;
                 }
@@ -360,14 +360,14 @@ public class TheCreating : MonoBehaviour
     {
 
 
-        if (BeBig[3] == false && E[7].gameObject.GetComponent<RectTransform>().offsetMax.y > 0)
+        if (BeBig[3] == false && E[7].GetComponent<RectTransform>().offsetMax.y > 0)
         {
             Num[3] += (- speed[3] ) * Time.deltaTime;//渐小
-            E[7].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
-            if (E[7].gameObject.GetComponent<RectTransform>().offsetMax.y <= 0)
+            E[7].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
+            if (E[7].GetComponent<RectTransform>().offsetMax.y <= 0)
             {
                
-                Num[3] = 0; E[7].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
+                Num[3] = 0; E[7].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
             }
         }
         else
@@ -376,8 +376,8 @@ public class TheCreating : MonoBehaviour
             {
 
                 Num[3] += ( speed[3] ) * Time.deltaTime;//渐大
-                E[7].gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
-                if (E[7].gameObject.GetComponent<RectTransform>().offsetMax.y > 5)
+                E[7].GetComponent<RectTransform>().offsetMax = new Vector2(0, Num[3]);
+                if (E[7].GetComponent<RectTransform>().offsetMax.y > 5)
                 {
                     BeBig[3] = false;
                 }

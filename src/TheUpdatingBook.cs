@@ -464,15 +464,15 @@ public class TheUpdatingBook : MonoBehaviour
         {
             if (UpdatingBook.Chapter == UpdatingBook.End)
             {
-                GameObject.Find("Upload1").gameObject.GetComponent<Text>().text = "完结";
+                GameObject.Find("Upload1").GetComponent<Text>().text = "完结";
             }
             else if (UpWriting)
             {
-                GameObject.Find("Upload1").gameObject.GetComponent<Text>().text = "休息";
+                GameObject.Find("Upload1").GetComponent<Text>().text = "休息";
             }
             else
             {
-                GameObject.Find("Upload1").gameObject.GetComponent<Text>().text = "更新";
+                GameObject.Find("Upload1").GetComponent<Text>().text = "更新";
             }
         }
     }

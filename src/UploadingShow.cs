@@ -20,7 +20,7 @@ public class UploadingShow : MonoBehaviour
     }
     public void CreatUpload(TheUpdateingBookItem book)
     {
-        GameObject up = Instantiate(TheUploading).gameObject;
+        GameObject up = Instantiate(TheUploading);
         up.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform);
         Event.S.SetThePostion(up, 0, 0, 0, 0);
         Transform t = up.transform;

@@ -19,7 +19,7 @@ public class WriteEff : MonoBehaviour
     }
     public void Creat(GameObject eff)
     {
-        GameObject e = Instantiate(eff).gameObject;
+        GameObject e = Instantiate(eff);
         e.GetComponent<RectTransform>().SetParent(transform);
         Event.S.SetThePostion(e, 0, 0, 0, 0);
         Destroy(e, 1f);
