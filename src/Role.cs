@@ -208,7 +208,7 @@ public class Role : MonoBehaviour
         StoryShow.text = Skill[2].ToString();
         PenShow.text = Skill[3].ToString();
         LightShow.text = Light.ToString();
-        FansShow.text = Event.S.NumShow((int)Fans).ToString();
+        FansShow.text = Event.S.NumShow((int)Fans);
     }
 
     public void CreatRole()

@@ -249,7 +249,7 @@ public class TheCreating : MonoBehaviour
         {
             // Spreads the gap between the starting score and the skill target over the 30
             // game-hour ticks. Example: target 45, start 6 gives 39/30 = 1.3 per hour.
-            Increase[i] = (double)(TheEndNum[i] - TheCreatNum[i]) / 30;
+            Increase[i] = (TheEndNum[i] - TheCreatNum[i]) / 30;
             int num;
             // Truncates the step to one decimal toward zero (1.36 becomes 1.3), so the final score
             // can land slightly under the target.

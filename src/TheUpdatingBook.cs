@@ -169,7 +169,7 @@ public class TheUpdatingBook : MonoBehaviour
                 int thisupdatenum = Role.Speed + int.Parse(HouseManage.S.B.Pad[HouseManage.S.DeskLevel].Buff);
                 if (Role.Enegy < 30)
                 {
-                    thisupdatenum = (int)(Role.Speed * ((float)Role.Enegy / 30f));
+                    thisupdatenum = (int)(Role.Speed * (Role.Enegy / 30f));
                 }
                 UpdatingBook.NowZiShu += thisupdatenum;
                 UploadingShow.S.Process.text = "进度:"+ UpdatingBook.NowZiShu / (Zishu[UpdatingBook.Net]/100) + "%";
@@ -376,7 +376,7 @@ public class TheUpdatingBook : MonoBehaviour
                     }
                     if (UpdatingBook.Keng > 1 && UpdatingBook.Chapter == UpdatingBook.End)
                     {
-                        double keng = (double)UpdatingBook.Keng / (double)UpdatingBook.Chapter;
+                        double keng = (double)UpdatingBook.Keng / UpdatingBook.Chapter;
                         UpdatingBook.Scoer *= (1 - keng);
                         string[] T = { "哎呀，作者您最后似乎没有填完作品的伏笔呢。","也就是说作品烂尾了，作品评分降低，完结奖励也会减少，下次请一定注意。" };
                         EventMake.S.CreatTongzhi(T, -1);
@@ -410,7 +410,7 @@ public class TheUpdatingBook : MonoBehaviour
             }
             else
             {
-                Role.Fans += UpdatingBook.Users * (1-(float)UpdatingBook.Keng/ (float)UpdatingBook.Chapter);
+                Role.Fans += UpdatingBook.Users * (1-(float)UpdatingBook.Keng/ UpdatingBook.Chapter);
             }
 
             Destroy(Go);
@@ -570,7 +570,7 @@ public class TheUpdatingBook : MonoBehaviour
     }
     public int Thenum(int a)
     {
-        int numbegin = Mathf.FloorToInt((float)(a / 10));
+        int numbegin = Mathf.FloorToInt(a / 10);
         int numend = numbegin + 1;
 
         a = Random.Range((numbegin * 10 + 10), (numend * 10) * 2 + 10);
