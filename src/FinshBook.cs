@@ -125,14 +125,7 @@ public class FinshBook : MonoBehaviour
     public void SaveFinsh()
     {
         string savePath = FinshPath ;
-        if (!System.IO.File.Exists(savePath))
-        {
-            SFinshs.Finshs = F_books;
-        }
-        else
-        {
-            SFinshs.Finshs = F_books;
-        }
+        SFinshs.Finshs = F_books;
 
         // CreateText truncates the file or creates it.
         StreamWriter streamWriter = new FileInfo(savePath).CreateText();

@@ -49,8 +49,6 @@ public class Hetong : MonoBehaviour
 
         title.text = Letter.Title;
         message1.text = Role.Name + "老师您好，这里是"+Letter.Letterbox+"我们注意到老师你的作品《" + TheUpdatingBook.S.UpdatingBook.Name + "》"+ Letter.Xinxi;
-        // This value is overwritten two lines later by Letter.Yi.
-        SignName.text = Role.Name;
         message2.text = Letter.Jia;
         SignName.text = Letter.Yi;
         SignName.color = new Vector4(1, 1, 1, 0);

@@ -29,7 +29,7 @@ public class HighestScoer : MonoBehaviour
     /// </summary>
     public void Paixu()
     {
-        HigestScoer A = new HigestScoer();
+        HigestScoer A;
         if (higelist.Count == 0)
         {
             return;

@@ -359,9 +359,8 @@ public class LightandStudy : MonoBehaviour
 
                 if (Newstudy != null)
                 {
-                    int bb = Beishu;
                     float a = Random.Range(0.5f, 1.2f);
-                    if (bb != 1)
+                    if (Beishu != 1)
                     {
                         // A doubled study uses a fixed factor of 2 instead of the random roll.
                         a = 2;

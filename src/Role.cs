@@ -69,7 +69,6 @@ public class Role : MonoBehaviour
     void Start()
     {
 
-        NowMod = Main.S.Themod;
         NowMod = Main.S.Getmod(RoleType.Rest);
 
 

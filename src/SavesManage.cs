@@ -158,16 +158,7 @@ public class SavesManage : MonoBehaviour
         rs.Enegy = Role.Enegy;
         rs.Days = EventMake.S.Days;
         rs.Moons = EventMake.S.Moon;
-        // Both branches assign the same value, so the file's existence does not change what is
-        // stored.
-        if (File.Exists(path) == false)
-        {
-            Personlist.rolesaves = rs;
-        }
-        else
-        {
-            Personlist.rolesaves = rs;
-        }
+        Personlist.rolesaves = rs;
 
         // CreateText truncates or creates the file, so each save fully replaces the previous
         // contents rather than appending.
@@ -213,14 +204,7 @@ public class SavesManage : MonoBehaviour
             hs.HL = "F";
         }
         string path = HousePath;
-        if (File.Exists(path) == false)
-        {
-            Personlist.housesaves = hs;
-        }
-        else
-        {
-            Personlist.housesaves = hs;
-        }
+        Personlist.housesaves = hs;
 
         StreamWriter writer = new FileInfo(path).CreateText();
 
@@ -238,14 +222,7 @@ public class SavesManage : MonoBehaviour
         ttss.ThemeList = Bookmanerge.S.BookThemeList;
 
         string path = ThemePath;
-        if (File.Exists(path) == false)
-        {
-            Personlist.themelist = ttss;
-        }
-        else
-        {
-            Personlist.themelist = ttss;
-        }
+        Personlist.themelist = ttss;
 
         StreamWriter writer = new FileInfo(path).CreateText();
 
@@ -280,14 +257,7 @@ public class SavesManage : MonoBehaviour
         }
         cs.Process = TheCreating.S.PPS;
 
-        if (File.Exists(path) == false)
-        {
-            Personlist.Draftfile = cs;
-        }
-        else
-        {
-            Personlist.Draftfile = cs;
-        }
+        Personlist.Draftfile = cs;
 
         StreamWriter writer = new FileInfo(path).CreateText();
 
@@ -311,14 +281,7 @@ public class SavesManage : MonoBehaviour
             return;
         }
 
-        if (File.Exists(path) == false)
-        {
-            Personlist.Updating = TheUpdatingBook.S.UpdatingBook;
-        }
-        else
-        {
-            Personlist.Updating = TheUpdatingBook.S.UpdatingBook;
-        }
+        Personlist.Updating = TheUpdatingBook.S.UpdatingBook;
 
         StreamWriter writer = new FileInfo(path).CreateText();
 

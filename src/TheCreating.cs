@@ -142,10 +142,8 @@ public class TheCreating : MonoBehaviour
     }
     public int Thenum(int num)
     {
-        int des;//基数
-        int surplus;//剩余
-        des = Mathf.FloorToInt(num / 10);
-        surplus = des + 1;
+        int des = Mathf.FloorToInt(num / 10);//基数
+        int surplus = des + 1;//剩余
         // Worked example: a skill of 37 gives des 3, so the target is drawn from 40 to 49, since
         // Random.Range with int bounds excludes the upper one. A skill under 10 gives 10 to 19.
         num = Random.Range(des * 10 + 10, surplus * 10 + 10);
@@ -196,8 +194,7 @@ public class TheCreating : MonoBehaviour
             // so the next frame with a new hour still ticks as normal.
             if(PPS == 20)
             {
-                double FitScore = 0;
-                FitScore = Fitness.S.Fit(TTN[1], TTN[0]);
+                double FitScore = Fitness.S.Fit(TTN[1], TTN[0]);
                 string[] info = new string[] { };
                 // Exact double comparison only matches if Fit returns one of these literal values.
                 // Any other value leaves info empty before the notice is sent.
@@ -250,10 +247,9 @@ public class TheCreating : MonoBehaviour
             // Spreads the gap between the starting score and the skill target over the 30
             // game-hour ticks. Example: target 45, start 6 gives 39/30 = 1.3 per hour.
             Increase[i] = (TheEndNum[i] - TheCreatNum[i]) / 30;
-            int num;
             // Truncates the step to one decimal toward zero (1.36 becomes 1.3), so the final score
             // can land slightly under the target.
-            num = (int)(Increase[i] * 10);
+            int num = (int)(Increase[i] * 10);
             Increase[i] = (double)num / 10;
         }
         for (int i = 0; i < 4; i++)
@@ -419,8 +415,7 @@ public class TheCreating : MonoBehaviour
     }
     public void Processing()
     {
-        Color TextColor=new Color(0,0,0,0);
-        TextColor = prosessLetter.GetComponent<Text>().color;
+        Color TextColor = prosessLetter.GetComponent<Text>().color;
 
         // Fully opaque while paused or while game time is stopped, so the percentage stays
         // readable.

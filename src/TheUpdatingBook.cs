@@ -246,9 +246,7 @@ public class TheUpdatingBook : MonoBehaviour
                     
                     Needscoer = UpdatingBook.LightScoer +  Fitness.S.Fit(UpdatingBook.Typetext, UpdatingBook.Themetext) * UpdatingBook.Chapter * UpdatingBook.LightScoer / 2;
 
-                    double chazhi2;
-
-                    chazhi2 = UpdatingBook.Light / Needscoer;
+                    double chazhi2 = UpdatingBook.Light / Needscoer;
 
                     if (UpdatingBook.Light >= Needscoer)
                     {
@@ -549,9 +547,7 @@ public class TheUpdatingBook : MonoBehaviour
     }
     public void CountTotal()
     {
-        int total = 0;
-        total = Fuze();
-        S.UpdatingBook.Total += total;
+        S.UpdatingBook.Total += Fuze();
 
     }
     public int Fuze()
