@@ -8,7 +8,7 @@ public class E_Scoer : MonoBehaviour
     float time = 0;
     public Text Now;
     int index = 0;
-    private string[] S = new string[7] { "正在阅读。", "正在阅读。。", "正在阅读。。。", "正在评分。", "正在评分。。", "正在评分。。。", "评分出炉！" };
+    private string[] Steps = new string[7] { "正在阅读。", "正在阅读。。", "正在阅读。。。", "正在评分。", "正在评分。。", "正在评分。。。", "评分出炉！" };
     public GameObject a;
     public string Scoer;
     // Start is called before the first frame update
@@ -16,7 +16,7 @@ public class E_Scoer : MonoBehaviour
     {
         ADBanner.S.bannerView.Show();
         Now = GameObject.Find("ET").GetComponent<Text>();
-        Now.text = S[index];
+        Now.text = Steps[index];
         a = GameObject.Find("S").gameObject;
         a.SetActive(false);
         Scoer = TheUpdatingBook.S.UpdatingBook.GoalScoer.ToString("#0.0");
@@ -24,7 +24,7 @@ public class E_Scoer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Now.text = S[index];
+        Now.text = Steps[index];
         // Reaching 10 takes about one second, so each text stays for about one second. Index 6 is
         // the last text and shows the score.
         time += Time.deltaTime*10f;

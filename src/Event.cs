@@ -307,21 +307,21 @@ public class Event : MonoBehaviour {
     /// </summary>
     public string NumShow(int num)
     {
-        double num2 = num;
-        if (num2 >= 10000)
+        double value = num;
+        if (value >= 10000)
         {
-            if (num2 % 10000 == 0)
+            if (value % 10000 == 0)
             {
-                return (num2 / 10000).ToString() + "万";
+                return (value / 10000).ToString() + "万";
             }
             else
             {
-                return (num2 / 10000).ToString("#0.0") + "万";
+                return (value / 10000).ToString("#0.0") + "万";
             }
         }
         else
         {
-            return (num2).ToString();
+            return (value).ToString();
         }
     }
     public void BuyHouseAsk(string t,string b,bool pause)

@@ -14,7 +14,7 @@ public class Hetong : MonoBehaviour
     public Letterlist Letter;
     public int Index;
 
-    private int b=1;
+    private int direction=1;
 
     void Awake()
     {
@@ -72,14 +72,14 @@ public class Hetong : MonoBehaviour
         a.a += Time.deltaTime * 0.5f;
         SignName.color = new Vector4(0.8f, 0.2f, 0.2f, a.a);
         // Swings the pen offset between 0 and 80 in steps of 10 per frame to fake writing motion.
-        speed += 10 * b;
+        speed += 10 * direction;
         if (speed >= 80)
         {
-            b = -1;
+            direction = -1;
         }
         else if (speed <= 0)
         {
-            b = 1;
+            direction = 1;
         }
         Event.S.SetThePostion(Pen, 0, 0, speed, -speed);
         if (SignName.color.a >= 1)

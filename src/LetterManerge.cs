@@ -37,10 +37,10 @@ public class LetterManerge : MonoBehaviour
     }
     void Update()
     {
-        GameObject num = GameObject.Find("LetterNum");
-        if (num)
+        GameObject letterNum = GameObject.Find("LetterNum");
+        if (letterNum)
         {
-            num.GetComponent<Text>().text = Letter_num.ToString();
+            letterNum.GetComponent<Text>().text = Letter_num.ToString();
         }
     }
     private string Code(Letterlist letter)

@@ -25,12 +25,12 @@ public class LightSlider : MonoBehaviour
         ls.GetComponent<RectTransform>().SetParent(transform);
         LightNum = GameObject.Find("LightCostNum").GetComponent<Text>();
         Event.S.SetThePostion(ls, 0, 0, 0, 0);
-        Slider S = GameObject.Find("Slider").GetComponent<Slider>();
-        S.maxValue = Role.Light;
+        Slider slider = GameObject.Find("Slider").GetComponent<Slider>();
+        slider.maxValue = Role.Light;
         // Defaults to half the inspiration, using integer division if Role.Light is an int.
-        S.value = Role.Light / 2;
-        LightCut = (int)S.value;
-        LightNum.text = S.value.ToString();
+        slider.value = Role.Light / 2;
+        LightCut = (int)slider.value;
+        LightNum.text = slider.value.ToString();
         // Expected need = LightScoer + fit * Chapter * LightScoer / 2, e.g. 10 + 1.2 * 4 * 10 / 2
         // = 34.
         need = TheUpdatingBook.S.UpdatingBook.LightScoer + Fitness.S.Fit(TheUpdatingBook.S.UpdatingBook.Typetext,
@@ -121,7 +121,7 @@ public class LightSlider : MonoBehaviour
         Lcom.text = "拖动调整灵感投入。";
         // A listener is added on every call, which is fine only because each call builds a new
         // slider.
-        S.onValueChanged.AddListener(Onvaluechange);
+        slider.onValueChanged.AddListener(Onvaluechange);
         Guide.S.GuideCharge(7);
     }
 
@@ -159,26 +159,26 @@ public class LightSlider : MonoBehaviour
             Lcom.text = "大量的灵感投入。";
         }
 
-        double FtValue = 0;
+        double skillAverage = 0;
         for (int i = 0; i < Role.Skill.Length; i++)
         {
-            FtValue += Role.Skill[i];
+            skillAverage += Role.Skill[i];
         }
         // The fill/dig reference is a quarter of the summed skills. A value exactly at a boundary
         // gets no suffix.
-        FtValue *= 0.25;
-        if (value < FtValue / 2)
+        skillAverage *= 0.25;
+        if (value < skillAverage / 2)
         {
             Lcom.text += "填坑几率大！";
         }
-        else if(value > FtValue / 2 && value < FtValue)
+        else if(value > skillAverage / 2 && value < skillAverage)
         {
             Lcom.text += "填坑几率小！";
         }
-        else if(value > FtValue && value < FtValue * 1.5)
+        else if(value > skillAverage && value < skillAverage * 1.5)
         {
             Lcom.text += "挖坑几率小！";
-        }else if(value > FtValue * 1.5)
+        }else if(value > skillAverage * 1.5)
         {
             Lcom.text += "挖坑几率大！";
         }

@@ -97,13 +97,13 @@ public class LightandStudy : MonoBehaviour
     {
         // Sorting by sibling index makes the tagged objects line up with las.Study order; there
         // must be at least las.Study.Count of them.
-        GameObject[] S = GameObject.FindGameObjectsWithTag("study").OrderBy(g => g.transform.GetSiblingIndex()).ToArray();
+        GameObject[] studies = GameObject.FindGameObjectsWithTag("study").OrderBy(g => g.transform.GetSiblingIndex()).ToArray();
 
         for (int i = 0; i < las.Study.Count; i++)
         {
-            S[i].transform.Find("Label").GetComponent<Text>().text = las.Study[i].Name;
+            studies[i].transform.Find("Label").GetComponent<Text>().text = las.Study[i].Name;
             string study = las.Study[i].Name;
-            S[i].GetComponent<Toggle>().onValueChanged.AddListener((bool on) => { if (on) MakeToggle(study); });
+            studies[i].GetComponent<Toggle>().onValueChanged.AddListener((bool on) => { if (on) MakeToggle(study); });
         }
     }
 
@@ -284,24 +284,24 @@ public class LightandStudy : MonoBehaviour
                         // unlocks one with a 1 in 20 chance, since Range(1, 21) returns 1..20.
                         if (Beishu != 1 && Bookmanerge.S.BookThemelistPre.Count > 0)
                         {
-                            int S = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
-                            Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[S]);
-                            string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[S] + "”";
+                            int pick = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
+                            Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[pick]);
+                            string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[pick] + "”";
                             Tbuy.GetComponent<Text>().text = "+" + int.Parse(Newlight.Money) * Beishu + "元\n" + JSS;
                             // The theme is removed from the pool after it is shown, so the same
                             // one cannot unlock twice.
-                            Bookmanerge.S.BookThemelistPre.RemoveAt(S);
+                            Bookmanerge.S.BookThemelistPre.RemoveAt(pick);
                         }
                         else if (Beishu == 1 && Bookmanerge.S.BookThemelistPre.Count > 0)
                         {
-                            int B = Random.Range(1, 21);
-                            if (B == 1)
+                            int roll = Random.Range(1, 21);
+                            if (roll == 1)
                             {
-                                int S = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
-                                Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[S]);
-                                string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[S] + "”";
+                                int pick = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
+                                Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[pick]);
+                                string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[pick] + "”";
                                 Tbuy.GetComponent<Text>().text = "+" + int.Parse(Newlight.Money) * Beishu + "元\n" + JSS;
-                                Bookmanerge.S.BookThemelistPre.RemoveAt(S);
+                                Bookmanerge.S.BookThemelistPre.RemoveAt(pick);
                             }
                             else
                             {
@@ -323,22 +323,22 @@ public class LightandStudy : MonoBehaviour
                         int Add = (int)(int.Parse(Newlight.Light) * Random.Range(0.5f, 1.2f)) * Beishu;
                         if (Beishu != 1 && Bookmanerge.S.BookThemelistPre.Count > 0)
                         {
-                            int S = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
-                            Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[S]);
-                            string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[S] + "”";
+                            int pick = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
+                            Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[pick]);
+                            string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[pick] + "”";
                             Tbuy.GetComponent<Text>().text = "灵感+" + Add + "\n" + JSS;
-                            Bookmanerge.S.BookThemelistPre.RemoveAt(S);
+                            Bookmanerge.S.BookThemelistPre.RemoveAt(pick);
                         }
                         else if(Beishu == 1 && Bookmanerge.S.BookThemelistPre.Count > 0)
                         {
-                            int B = Random.Range(1, 21);
-                            if(B == 1)
+                            int roll = Random.Range(1, 21);
+                            if(roll == 1)
                             {
-                                int S = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
-                                Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[S]);
-                                string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[S] + "”";
+                                int pick = Random.Range(0, Bookmanerge.S.BookThemelistPre.Count);
+                                Bookmanerge.S.BookThemeList.Add(Bookmanerge.S.BookThemelistPre[pick]);
+                                string JSS = "解锁“" + Bookmanerge.S.BookThemelistPre[pick] + "”";
                                 Tbuy.GetComponent<Text>().text = "灵感+" + Add + "\n" + JSS;
-                                Bookmanerge.S.BookThemelistPre.RemoveAt(S);
+                                Bookmanerge.S.BookThemelistPre.RemoveAt(pick);
                             }
                             else
                             {

@@ -44,20 +44,20 @@ public class MessageText : MonoBehaviour
         }
         
         string txts = TA[1].GetComponent<Text>().text;
-        int num1 = 0;
-        int num2 = 0;
+        int wide = 0;
+        int narrow = 0;
         for(int i = 0 ; i < txts.Length; i++){
             // Characters above ASCII are estimated at 25 units wide and the rest at 15. A message
             // is removed once it is fully past -540, e.g. 4 CJK characters plus 2 digits need
             // -670.
             if(txts[i] > 127){
-               num1++;
+               wide++;
             }else{
-                num2++;
+                narrow++;
             }
         }
 
-        int count = num1*25+num2*15;
+        int count = wide*25+narrow*15;
 
         if(Xpos1 <= -540-(count)){
             Destroy(TA[1].gameObject);

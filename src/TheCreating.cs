@@ -132,13 +132,13 @@ public class TheCreating : MonoBehaviour
     //---------更新创作面板
     public int [] Fuze()
     {
-        int[] Num = new int[] { 0, 0, 0, 0 };
+        int[] targets = new int[] { 0, 0, 0, 0 };
         for (int i = 0; i < 4;i++)
         {
             // Role.Skill is read for the first four entries only, one per score in TheN order.
-            Num[i] =Thenum(Role.Skill[i]);
+            targets[i] =Thenum(Role.Skill[i]);
         }
-        return Num;
+        return targets;
     }
     public int Thenum(int num)
     {

@@ -324,19 +324,19 @@ public class TheUpdatingBook : MonoBehaviour
                     float chase;
 
 
-                    double num2 = 0;
+                    double skillAverage = 0;
                     double cmp;
                     for (int i = 0; i < Role.Skill.Length; i++)
                     {
-                        num2 += Role.Skill[i];
+                        skillAverage += Role.Skill[i];
                     }
-                    num2 *= 0.25f;
-                    cmp = UpdatingBook.Light / num2 * 2;
+                    skillAverage *= 0.25f;
+                    cmp = UpdatingBook.Light / skillAverage * 2;
                     chase = Random.Range(0f, 1f);
 
                     if (chase <= cmp)
                     {
-                        UpdatingBook.Keng += (int)(UpdatingBook.Light / num2);
+                        UpdatingBook.Keng += (int)(UpdatingBook.Light / skillAverage);
                         if (UpdatingBook.Keng >= UpdatingBook.Chapter)
                         {
                             UpdatingBook.Keng = UpdatingBook.Chapter;
@@ -353,9 +353,9 @@ public class TheUpdatingBook : MonoBehaviour
                         }
                     }
 
-                    print("评价能力：" + num2 + "投入：" + Needscoer + "概率：" + cmp + "per:" + chase);
+                    print("评价能力：" + skillAverage + "投入：" + Needscoer + "概率：" + cmp + "per:" + chase);
 
-                    if (Needscoer > num2 * 2)
+                    if (Needscoer > skillAverage * 2)
                     {
                         print("?????");
                         Guide.S.GuideCharge(11);
@@ -478,16 +478,16 @@ public class TheUpdatingBook : MonoBehaviour
     {
         if (UpWriting && Main.TimeFlow)
         {
-            Color cos3 = UploadingShow.S.Process.color;
-            cos3.a += Speed * Time.deltaTime;
-            if (cos3.a >= 1)
+            Color color = UploadingShow.S.Process.color;
+            color.a += Speed * Time.deltaTime;
+            if (color.a >= 1)
             {
                 Speed = -1;
-            }else if(cos3.a <= 0)
+            }else if(color.a <= 0)
             {
                 Speed = 1;
             }
-            UploadingShow.S.Process.GetComponent<Graphic>().color = new Vector4(1,1,1,cos3.a);
+            UploadingShow.S.Process.GetComponent<Graphic>().color = new Vector4(1,1,1,color.a);
         }
         else
         {
@@ -553,14 +553,14 @@ public class TheUpdatingBook : MonoBehaviour
     public int Fuze()
     {
         int total = 0;
-        int[] num = new int[4];
+        int[] targets = new int[4];
         for (int i = 0; i < 4; i++)
         {
-            num[i] = Thenum(Role.Skill[i]);
+            targets[i] = Thenum(Role.Skill[i]);
         }
         for (int i = 0; i < 4; i++)
         {
-            total += num[i];
+            total += targets[i];
         }
         return total;
     }
