@@ -105,10 +105,10 @@ public class E_Jiang : MonoBehaviour
             Talk.SetActive(false);
             // The int Range is exclusive at the top, so 0..30 can briefly show the player's title
             // here. Later draws use 0..29.
-            Bname.GetComponent<Text>().text = bName[UnityEngine.Random.Range(0, 31)];
+            Bname.GetComponent<Text>().text = bName[Random.Range(0, 31)];
             // Each tier draws its fallback winner from its own slice (0-9, 10-19, 20-29), so the
             // same fake title never wins two prizes.
-            Huojiang = UnityEngine.Random.Range(0, 10);
+            Huojiang = Random.Range(0, 10);
         }
         if(Shunxu == 3)
         {
@@ -137,8 +137,8 @@ public class E_Jiang : MonoBehaviour
         {
             Jci.GetComponent<Text>().text = "二等奖";
             Talk.SetActive(false);
-            Bname.GetComponent<Text>().text = bName[UnityEngine.Random.Range(0, 30)];
-            Huojiang = UnityEngine.Random.Range(10, 20);
+            Bname.GetComponent<Text>().text = bName[Random.Range(0, 30)];
+            Huojiang = Random.Range(10, 20);
         }
         if (Shunxu == 7)
         {
@@ -165,8 +165,8 @@ public class E_Jiang : MonoBehaviour
         {
             Jci.GetComponent<Text>().text = "一等奖";
             Talk.SetActive(false);
-            Bname.GetComponent<Text>().text = bName[UnityEngine.Random.Range(0,30)];
-            Huojiang = UnityEngine.Random.Range(20, 30);
+            Bname.GetComponent<Text>().text = bName[Random.Range(0,30)];
+            Huojiang = Random.Range(20, 30);
         }
         if (Shunxu == 11)
         {

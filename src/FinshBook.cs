@@ -141,7 +141,7 @@ public class FinshBook : MonoBehaviour
     public void SaveScoer(HigestScoer A)
     {
         string savePath = ScoerPath;
-        if (!System.IO.File.Exists(savePath))
+        if (!File.Exists(savePath))
         {
             Ss.ScoerLists.Add(A);
         }
@@ -168,7 +168,7 @@ public class FinshBook : MonoBehaviour
             Tongzhi.S.CreatTongzhi("没有最高分");
             return null;
         }
-        return  JsonMapper.ToObject<List<HigestScoer>>(System.IO.File.ReadAllText(ScoerPath));
+        return  JsonMapper.ToObject<List<HigestScoer>>(File.ReadAllText(ScoerPath));
     }
 
     public void LoadFinshList()
@@ -178,7 +178,7 @@ public class FinshBook : MonoBehaviour
             return;
         }
 
-        F_books = JsonMapper.ToObject<List<FinshedBooks>>(System.IO.File.ReadAllText(FinshPath));
+        F_books = JsonMapper.ToObject<List<FinshedBooks>>(File.ReadAllText(FinshPath));
     }
 
     public void Show()

@@ -43,7 +43,7 @@ public class StartNew:MonoBehaviour
     public void DeleteFile()
     {
         // Deleting a path that does not exist is not an error, so partial saves are cleared too.
-        for(int i = 0; i < 6;i++){
+        for(int i = 0; i < files.Length;i++){
             File.Delete(files[i]);
         }
     }
