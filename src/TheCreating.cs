@@ -36,7 +36,6 @@ public class TheCreating : MonoBehaviour
 
     public Transform[] E;
     //--------
-    //新增部分
     //挂起按钮
     public GameObject Rest;
     //-------
